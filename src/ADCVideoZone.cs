@@ -1,0 +1,12 @@
+#if UNITY_IPHONE
+#endif
+
+public class ADCVideoZone {
+    public ADCVideoZoneType zoneType;
+    public string zoneId = string.Empty;
+
+    public ADCVideoZone(string newZoneId, ADCVideoZoneType newVideoZoneType) {
+        zoneId = newZoneId;
+        zoneType = newVideoZoneType;
+    }
+}

@@ -115,6 +115,7 @@ public class LeaderBoard : MonoBehaviour
 					if(callGetscore==0){
 						
 						callGetscore=1;
+						StartCoroutine(GetScore(newScore));
 						
 					}	
 				}
@@ -129,6 +130,7 @@ public class LeaderBoard : MonoBehaviour
 					
 					scoreItems.Clear();
 					callGetscore=1;
+					StartCoroutine(GetScore(newScore));
 					
 					
 				}
@@ -354,10 +356,12 @@ public class LeaderBoard : MonoBehaviour
 	
 	public void SetHighScore()
 	{
+		StartCoroutine(PostScore(PlayerPrefs.GetString("UserName"), newScore, false, tempValue, newScore));
 	}
 	
 	public void SetLevelNumber()
 	{
+		tempValue = Application.loadedLevel;
 	}
 	
 	public void GameOver()

@@ -97,7 +97,7 @@ public class LevelFailedScreen :  MonoBehaviour, ScoreManager.ScoreManagerInterf
 	{
 		// Every coordinate below is in a 480 by 800 layout that AutoResize scales to the real
 		// screen.
-		SpalshScreen.AutoResize (480, 800);
+		LeaderBoard.AutoResize (480, 800);
 		
 		if(GestureSwip.stopDeathAnim == true)
 		{

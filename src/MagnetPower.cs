@@ -87,7 +87,7 @@ public class MagnetPower : MonoBehaviour {
 	
 	void OnGUI()
 	{
-		SpalshScreen.AutoResize (480, 800);
+		LeaderBoard.AutoResize (480, 800);
 		if(ismpower == true && SaveMe._issave == false && GestureSwip.stopDeathAnim == false)
 		{
 			GUI.DrawTexture(new Rect(35,55,70,70), mpwer);

@@ -134,7 +134,7 @@ public class MenuController : MonoBehaviour
     private void OnGUI()
     {
         // All Rect values below are in 480x800 units and are scaled to the real screen here.
-        SpalshScreen.AutoResize(480, 800);
+        LeaderBoard.AutoResize(480, 800);
         if (!this._ismenu)
         {
             this.MenuScreen();

@@ -117,7 +117,7 @@ public class PlayerAndWorldSelection : MonoBehaviour {
 	{
 		// All Rect values below are in a 480x800 virtual layout that this call scales to the real
 		// screen.
-		SpalshScreen.AutoResize (480, 800);
+		LeaderBoard.AutoResize (480, 800);
 		GUI.skin.label.font = abcd;
 		// Escape also clears the insufficient-coin popup, so it is not still showing if this
 		// screen is reopened in the same session.

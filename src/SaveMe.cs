@@ -124,7 +124,7 @@ public class SaveMe : MonoBehaviour {
 
 		// All rectangles in this class use a 480x800 virtual canvas, which AutoResize scales to
 		// the screen.
-		SpalshScreen.AutoResize (480, 800);
+		LeaderBoard.AutoResize (480, 800);
 
 		// Save is drawn only while neither the popup nor the buy state is active. _issave is
 		// expected to be set elsewhere to open this screen.

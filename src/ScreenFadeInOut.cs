@@ -46,7 +46,7 @@ public class ScreenFadeInOut : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Must be called every frame until the alpha reaches 0.95, after which menuScene loads.
+	/// Must be called every frame until the alpha reaches 0.95, after which the menu loads.
 	/// </summary>
 	public void EndScene ()
 	{
@@ -54,7 +54,7 @@ public class ScreenFadeInOut : MonoBehaviour
 		FadeToBlack ();
 		
 		if (guiTexture.color.a >= 0.95f) {
-			Application.LoadLevel ("menuScene");
+			Application.LoadLevel ("MenuController");
 		}
 	}
 

@@ -46,7 +46,7 @@ public class WorldSelection : MonoBehaviour {
 
     void OnGUI()
     {
- SpalshScreen.AutoResize(480, 800);
+ LeaderBoard.AutoResize(480, 800);
         GUI.skin.label.font = abcd ;
         GUI.DrawTexture(new Rect(0, 0, 480, 800), bg , ScaleMode.StretchToFill);
 

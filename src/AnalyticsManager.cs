@@ -1,0 +1,42 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Persistent singleton that sends game events to the analytics server.
+/// </summary>
+public class AnalyticsManager : MonoBehaviour {
+	private static AnalyticsManager _instance = null;
+
+	private string EventUrl = "http://analytics.example/collect?";
+
+	/// <summary>
+	/// Falls back to a scene search when Awake has not run yet; the result can still be null.
+	/// </summary>
+	public static AnalyticsManager getInstance () {
+		if (_instance == null){
+			_instance = FindObjectOfType(typeof(AnalyticsManager)) as AnalyticsManager;
+		}
+		return _instance;
+	}
+
+	void Awake ()
+	{
+		_instance = this;
+		DontDestroyOnLoad(transform.gameObject);
+	}
+
+	/// <summary>
+	/// Sends one event; the response is ignored.
+	/// </summary>
+	public IEnumerator SendEvent(string category, string action, string label)
+	{
+		string tempGetTmep = EventUrl;
+		tempGetTmep += "category=" + WWW.EscapeURL(category) + "&";
+		tempGetTmep += "action=" + WWW.EscapeURL(action) + "&";
+		tempGetTmep += "label=" + WWW.EscapeURL(label) + "&";
+		tempGetTmep += "deviceId=" + SystemInfo.deviceUniqueIdentifier;
+
+		WWW www = new WWW (tempGetTmep);
+		yield return www;
+	}
+}

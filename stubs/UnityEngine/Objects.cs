@@ -133,9 +133,12 @@ namespace UnityEngine
         /// <summary>Set by the host: the height the controller stands on.</summary>
         public float groundHeight;
         public bool isGrounded { get; private set; }
+        /// <summary>Hits are reported for the frames in which the controller moved, as Move reports them.</summary>
+        internal bool moved;
 
         public void Move(Vector3 motion)
         {
+            moved = true;
             Vector3 p = transform.position + motion;
             isGrounded = p.y <= groundHeight;
             if (isGrounded) p.y = groundHeight;

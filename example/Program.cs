@@ -44,7 +44,10 @@ public static class Program
                 Host.HoldKey(Enum.Parse<KeyCode>(word[1]), frames);
                 Frames(frames + 1);
                 break;
-            case "swipe": Swipe(word[1]); break;
+            case "swipe":
+                Host.Touches(Swipe(word[1]));
+                Frames(3);
+                break;
             case "tilt": Input.acceleration = new Vector3(float.Parse(word[1]), 0, 0); break;
             case "type": Host.Type(line.Substring(line.IndexOf(' ') + 1)); break;
             case "screen": foreach (Drawn d in Host.Screen) Console.WriteLine(d); break;
@@ -59,17 +62,18 @@ public static class Program
         }
     }
 
-    /// <summary>A touch that begins, moves 100 px that way a frame later, and ends.</summary>
-    public static void Swipe(string direction)
+    /// <summary>A touch that begins, moves 100 px that way a frame later, and ends: three frames of touches.</summary>
+    public static Touch[][] Swipe(string direction)
     {
         Vector2 start = new Vector2(240, 400);
         Vector2 move = direction == "up" ? new Vector2(0, 100) : direction == "down" ? new Vector2(0, -100)
             : direction == "left" ? new Vector2(-100, 0) : direction == "right" ? new Vector2(100, 0) : throw new ArgumentException(direction);
-        Host.Touches(
+        return new[]
+        {
             new[] { new Touch { phase = TouchPhase.Began, position = start } },
             new[] { new Touch { phase = TouchPhase.Moved, position = start + move, deltaPosition = move } },
-            new[] { new Touch { phase = TouchPhase.Ended, position = start + move } });
-        Frames(3);
+            new[] { new Touch { phase = TouchPhase.Ended, position = start + move } },
+        };
     }
 
     static void Frames(int count)

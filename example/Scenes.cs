@@ -136,7 +136,7 @@ public static class Scenes
             Runners(Add<MagnetPower>(c), players);
         }
         coins.MagnetCoinReposition();
-        GameObject magnet = Make("Magnet", -4, -8, -1000, "MagnetPower"), magnet2 = Make("Magnet2", 4, -8, -400, "MagnetPower");
+        GameObject magnet = Make("Magnet", -4, -8, -900, "MagnetPower"), magnet2 = Make("Magnet2", 4, -8, -700, "MagnetPower");
         Box<Collider>(magnet, 2, 3, 2);
         Box<Collider>(magnet2, 2, 3, 2);
 

@@ -213,6 +213,11 @@ public class LevelFailedScreen :  MonoBehaviour, ScoreManager.ScoreManagerInterf
 						StartCoroutine(WaitTogetDataFirstTime());
 					}
 				}
+				
+				if(isNameEmpty)
+				{
+					GUI.Box(new Rect(100,180,256,233), "<size=25>Please enter\nyour name</size>");
+				}
 			}
 			
 			if(isleaderscreen == true &&  PlayerPrefs.HasKey("UserName"))

@@ -62,6 +62,12 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : class { return components.OfType<T>().FirstOrDefault(); }
 
+        /// <summary>Calls the named method on each of the object's scripts, as a native plug-in's message does.</summary>
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) Host.Send(b, methodName, value);
+        }
+
         public Collider collider { get { return GetComponent<Collider>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }

@@ -62,12 +62,14 @@ public static class Play
     /// <summary>Runs frames until done says so, giving the network a moment each frame.</summary>
     public static void Until(Func<bool> done, int frames = 1500)
     {
-        for (int i = 0; i < frames && !done(); i++)
+        bool reached = done();
+        for (int i = 0; i < frames && !reached; i++)
         {
             Host.Frame();
             Thread.Sleep(1);
+            reached = done();
         }
-        Assert.True(done(), "not reached in " + frames + " frames");
+        Assert.True(reached, "not reached in " + frames + " frames");
     }
 
     /// <summary>A tap, and one more frame so that the screen shows what it did.</summary>

@@ -61,6 +61,7 @@ public class ResultsTests
         Assert.True(Shows("nameenterbg"));
         Click(165, 390);
         Assert.True(Shows("<size=25>Please enter\nyour name</size>"));
+        Thread.Sleep(500);
         Frames(31);
         Assert.False(Shows("<size=25>Please enter\nyour name</size>"));
         Host.Type("Zed");

@@ -77,11 +77,12 @@ public static class Scenes
         return script;
     }
 
-    static GameObject Blocker(string name, float z, GameObject[] players)
+    /// <summary>Something to jump; a hurdle (with players given) can also be slid under.</summary>
+    static GameObject Blocker(string name, float z, GameObject[] players = null)
     {
         GameObject o = Make(name, 0, -8, z, "Props");
         Box<Collider>(o, 3, 2, 4);
-        Runners(Add<Obstacle>(o), players);
+        if (players != null) Runners(Add<Obstacle>(o), players);
         return o;
     }
 
@@ -112,8 +113,8 @@ public static class Scenes
         else
         {
             enemies = Add<EnemyCarController>(Make("EnemyCarController"));
-            enemies.cars = Enumerable.Range(1, 11).Select(i => Blocker("EnemyCar" + i, 0, players).transform).ToArray();
-            enemies.props = Enumerable.Range(1, 10).Select(i => Blocker("Prop" + i, 0, players).transform).ToArray();
+            enemies.cars = Enumerable.Range(1, 11).Select(i => Blocker("EnemyCar" + i, 0).transform).ToArray();
+            enemies.props = Enumerable.Range(1, 10).Select(i => Blocker("Prop" + i, 0).transform).ToArray();
             track = enemies.cars.Concat(enemies.props).ToArray();
         }
 

@@ -57,13 +57,7 @@ public class LevelTests
         Assert.Equal(Enumerable.Range(0, 21).Select(i => -900f + 60 * i), slots);
         string lanes = string.Join(",", enemies.cars.Select(t => t.position.x));
         StartRun();
-        float last = Runner.transform.position.z;
-        Run(() =>
-        {
-            bool back = Runner.transform.position.z < last;
-            last = Runner.transform.position.z;
-            return back;
-        });
+        RunLap();
         Assert.NotEqual(lanes, string.Join(",", enemies.cars.Select(t => t.position.x)));
     }
 

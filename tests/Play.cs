@@ -129,6 +129,18 @@ public static class Play
         });
     }
 
+    /// <summary>Runs the middle lane to z 360, where the track loops back.</summary>
+    public static void RunLap()
+    {
+        float last = Runner.transform.position.z;
+        Run(() =>
+        {
+            bool back = Runner.transform.position.z < last;
+            last = Runner.transform.position.z;
+            return back;
+        });
+    }
+
     /// <summary>Runs straight on until the runner hits what stands in the middle lane.</summary>
     public static void Crash()
     {

@@ -63,13 +63,7 @@ public class RunTests
         StartRun();
         Assert.DoesNotContain(Host.ActiveObjects(), o => o.name.StartsWith("EndHurdle"));
         Find("CoinSet1").transform.position = Vector3.zero;
-        float last = Runner.transform.position.z;
-        Run(() =>
-        {
-            bool back = Runner.transform.position.z < last;
-            last = Runner.transform.position.z;
-            return back;
-        });
+        RunLap();
         Assert.Equal(-1080, Runner.transform.position.z, 0);
         Assert.Equal(2, Host.ActiveObjects().Count(o => o.name.StartsWith("EndHurdle")));
         Assert.Equal(-960, Find("CoinSet1").transform.position.z);

@@ -37,7 +37,7 @@ public static class Program
             case "frames": Frames(int.Parse(word[1])); break;
             case "click":
                 Host.Click(float.Parse(word[1]), float.Parse(word[2]));
-                Frames(1);
+                Frames(2);
                 break;
             case "key":
                 int frames = word.Length > 2 ? int.Parse(word[2]) : 1;

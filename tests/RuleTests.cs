@@ -50,7 +50,10 @@ public class RuleTests
     {
         Start();
         ToLevel(1);
-        Crash();
+        StartRun();
+        CoinManagement.meterps = 150;
+        Until(() => GestureSwip.enemyCollision);
+        Assert.Equal(54f, GestureSwip.powerCatchSpeed);
         Frames(80);
         Click(335, 680);
         Time.timeScale = 0;

@@ -126,11 +126,15 @@ public class RunTests
         GameObject x2 = Find("X2Power");
         Run(() => !x2.activeSelf, x2.transform.position.x);
         Assert.True(Shows("x2pwer"));
-        Run(() => x2.activeSelf, x2.transform.position.x);
-        Key(KeyCode.LeftArrow, 3);
-        float meters = CoinManagement.meterps;
-        Until(() => GestureSwip.enemyCollision);
-        Assert.True(CoinManagement.meterps > 2 * meters);
+        Run(() => System.Math.Abs(Runner.transform.position.x) < 1);
+        float meters = 0;
+        Until(() =>
+        {
+            if (GestureSwip.enemyCollision) return true;
+            meters = CoinManagement.meterps;
+            return false;
+        });
+        Assert.InRange(CoinManagement.meterps, 2 * meters, 2 * meters + 0.5f);
     }
 
     [Fact]

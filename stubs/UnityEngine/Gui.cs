@@ -10,7 +10,7 @@ namespace UnityEngine
 
     public class Font : Object { }
 
-    public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+    public enum ScaleMode { StretchToFill, ScaleAndCrop }
 
     public class GUIStyle
     {

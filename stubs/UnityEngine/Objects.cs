@@ -104,7 +104,7 @@ namespace UnityEngine
     {
         public Vector3 position { get; set; }
         public Quaternion rotation { get; set; } = Quaternion.identity;
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
         public void Translate(Vector3 translation, Space relativeTo = Space.Self)
         {

@@ -29,7 +29,7 @@ namespace UnityEngine
         }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
@@ -37,7 +37,7 @@ namespace UnityEngine
         public Vector2 position, deltaPosition;
     }
 
-    public enum KeyCode { None, Space, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, Return }
+    public enum KeyCode { Space, Escape, DownArrow, LeftArrow, RightArrow }
 
     public static class Input
     {
@@ -100,7 +100,7 @@ namespace UnityEngine
         }
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -162,7 +162,7 @@ namespace UnityEngine
 
     public enum PlayMode { StopSameLayer, StopAll }
 
-    public enum QueueMode { CompleteOthers, PlayNow }
+    public enum QueueMode { PlayNow }
 
     public class AnimationState
     {

@@ -15,7 +15,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            return Host.Live().SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
+            return Host.ActiveObjects().SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
         }
 
         public static void DontDestroyOnLoad(Object target)

@@ -49,11 +49,11 @@ public class MenuTests
         Start();
         Key(KeyCode.Escape);
         Assert.True(Shows("quitscreen"));
+        Assert.False(Host.QuitRequested);
         Click(360, 630);
         Assert.False(Shows("quitscreen"));
-        Host.HoldKey(KeyCode.Escape, 1);
-        Frames(2);
-        Host.Output.Clear();
+        Start();
+        Key(KeyCode.Escape);
         Click(120, 630);
         Assert.True(Printed("Application.Quit"));
     }

@@ -59,6 +59,8 @@ public class PauseTests
         Assert.Contains("Java: com.appodeal.ads.Appodeal.disableNetwork(amazon)", Host.Output);
         Key(KeyCode.Escape);
         Assert.Contains("StartApp: onBackPressed StartAppBackPlugin", Host.Output);
+        Assert.False(Host.QuitRequested);
+        Key(KeyCode.Escape);
         Assert.True(Host.QuitRequested);
     }
 }

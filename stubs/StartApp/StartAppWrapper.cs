@@ -1,17 +1,26 @@
-// Stand-in for the StartApp plug-in (an ad service): prints each call; it has no exit ad to show,
-// so it never takes the back press.
+// Stand-in for the StartApp plug-in (an ad service): prints each call. loadAd readies one exit ad;
+// a back press shows it and takes the press, and with none ready the press is left to the caller.
 using UnityEngine;
 
 namespace StartApp
 {
     public static class StartAppWrapper
     {
-        public static void loadAd() { Debug.Log("StartApp: loadAd"); }
+        static bool exitAdReady;
+
+        public static void loadAd()
+        {
+            Debug.Log("StartApp: loadAd");
+            exitAdReady = true;
+        }
 
         public static bool onBackPressed(string gameObjectName)
         {
             Debug.Log("StartApp: onBackPressed " + gameObjectName);
-            return false;
+            if (!exitAdReady) return false;
+            Debug.Log("StartApp: showing the exit ad");
+            exitAdReady = false;
+            return true;
         }
     }
 }

@@ -21,6 +21,11 @@ public class AnalyticsManager : MonoBehaviour {
 
 	void Awake ()
 	{
+		// A copy woken on a later menu load gives way to the persistent one.
+		if (_instance != null && _instance != this) {
+			Destroy(gameObject);
+			return;
+		}
 		_instance = this;
 		DontDestroyOnLoad(transform.gameObject);
 	}

@@ -64,9 +64,13 @@ public class GameController : MonoBehaviour {
 #region UNITY LIFECYCLE
 	
 	void Awake() {		
+		// A copy woken on a later menu load gives way to the persistent one, so music and
+		// listener are never doubled.
+		if (_instance != null && _instance != this) {
+			Destroy(gameObject);
+			return;
+		}
 		firstTime = true;
-		// The latest Awake overwrites the instance, so a second copy in a later scene replaces the
-		// reference even though the earlier one persists.
 		_instance = this;
 		DontDestroyOnLoad(transform.gameObject);
 		menubgsound = GetComponent<AudioSource> ();

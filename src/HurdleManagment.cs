@@ -83,8 +83,8 @@ public class HurdleManagment : MonoBehaviour
     /// </summary>
     public void LastTwoHurdle()
     {
-        // The integer overload of Random.Range excludes the upper bound, so this yields 1 to 8.
-        random = Random.Range(1, 9);
+        // The integer overload of Random.Range excludes the upper bound, so this yields 1 to 9.
+        random = Random.Range(1, 10);
         // Resetting all entries first leaves only the chosen pair active. Without it, pairs shown
         // by earlier calls would stay visible.
         for(int i =0; i < lasttwohurdle.Length; i++)

@@ -172,7 +172,7 @@ public class LeaderBoard : MonoBehaviour
 							
 						}
 						
-						if(blinkCounter%7 != 0)
+						if(blinkCounter%7 != 0 && int.Parse(userpostion) < scoreItems.Count)
 						{
 							ScoreItem item2 	= scoreItems[blinkRowYpos] as ScoreItem;
 							GUI.Label(new Rect(120,200+blinkRowYpos*25,100,40), "<color=yellow>"+(blinkRowYpos+1)+"</color>.");

@@ -139,9 +139,12 @@ public class LevelFailedScreen :  MonoBehaviour, ScoreManager.ScoreManagerInterf
 			
 			if (GUI.Button (new Rect(20,600,100,100), home, "")) 
 			{
-				// Unlike replay, home loads the menu whether or not an ad is shown.
+				// Unlike replay, home loads the menu whether or not an ad is shown. The ad's
+				// handlers are taken off first, so it does not replay a run that is left.
 				if(interstitial.IsLoaded())
 				{
+					interstitial.OnAdOpening -= HandleInterstitialOpened;
+					interstitial.OnAdClosed -= HandleInterstitialClosed;
 					interstitial.Show();		
 				}		
 				GameController.getInstance().ButtonClick();
@@ -191,9 +194,6 @@ public class LevelFailedScreen :  MonoBehaviour, ScoreManager.ScoreManagerInterf
 				if (GUI.Button (new Rect(100,360,136,65), okbutton, "")) 
 				{
 					GameController.getInstance().ButtonClick();
-					// NameUpdate is started before the length check, so it also runs when the
-					// field is empty.
-					StartCoroutine(ScoreManager.getInstance().NameUpdate(m_player_name));
 					
 					// On an empty name, isNameEmpty stays true for one second and no name is
 					// stored, so the panel stays open.
@@ -204,6 +204,7 @@ public class LevelFailedScreen :  MonoBehaviour, ScoreManager.ScoreManagerInterf
 					}
 					else
 					{
+						StartCoroutine(ScoreManager.getInstance().NameUpdate(m_player_name));
 						PlayerPrefs.SetString("UserName", m_player_name);
 						
 						

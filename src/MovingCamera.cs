@@ -55,8 +55,8 @@ public class MovingCamera : MonoBehaviour
             this.target = this.playerfour;
             this.playerfour.SetActive(true);
         }
-        // The car is hidden on these levels, and on every other level until WaitAndPrint turns it
-        // on after 15 seconds.
+        // The car is hidden on these levels for good; WaitAndPrint turns it on after 15 seconds
+        // on the others.
         if (Application.loadedLevelName == "LevelTwo" || Application.loadedLevelName == "LevelFour")
         {
             this.car.gameObject.SetActive(false);
@@ -99,6 +99,9 @@ public class MovingCamera : MonoBehaviour
     private IEnumerator WaitAndPrint(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
-        this.car.gameObject.SetActive(true);
+        if (Application.loadedLevelName != "LevelTwo" && Application.loadedLevelName != "LevelFour")
+        {
+            this.car.gameObject.SetActive(true);
+        }
     }
 }

@@ -38,7 +38,11 @@ public class ScoreManager : MonoBehaviour {
 	
 	void Awake ()
 	{
-		// The last ScoreManager to wake replaces the instance; earlier ones are not destroyed.
+		// A copy woken on a later menu load gives way to the persistent one.
+		if (_instance != null && _instance != this) {
+			Destroy(gameObject);
+			return;
+		}
 		_instance = this;
 		DontDestroyOnLoad(transform.gameObject);
 	}
@@ -52,9 +56,8 @@ public class ScoreManager : MonoBehaviour {
 		float intScore = 0;
 		intScore = PlayerPrefs.GetFloat ("HighScore" + level);
 		if (intScore <= score) {
-			// The value stored is CoinManagement.meterps, not the score argument; the server only
-			// receives the score when it is not lower than the stored value.
-			PlayerPrefs.SetFloat ("HighScore" + level, CoinManagement.meterps);
+			// The server only receives the score when it is not lower than the stored value.
+			PlayerPrefs.SetFloat ("HighScore" + level, score);
 			StartCoroutine (SendScoretoServer (PlayerPrefs.GetString ("UserName", m_player_name), (int)score, level));
 		}
 	}
@@ -91,8 +94,7 @@ public class ScoreManager : MonoBehaviour {
 		tempGetTmep +="&duration=0&";
 		// Define the type of leaderboard you want get info from  
 		tempGetTmep +="leaderBordType=2&";
-		// The level sent is the loaded scene index, not a level argument.
-		tempGetTmep +="&level="+Application.loadedLevel+"&";
+		tempGetTmep +="&level="+Level+"&";
 		tempGetTmep +="&totalUsers=&";
 		// The tick value makes each URL unique, so cached responses are not reused.
 		tempGetTmep +="&TS=" + DateTime.Now.Ticks;
@@ -170,14 +172,13 @@ public class ScoreManager : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Fire-and-forget: the response and any error are ignored, and the name goes into the URL
-	/// without escaping.
+	/// Fire-and-forget: the response and any error are ignored.
 	/// </summary>
 	public IEnumerator NameUpdate(string name)
 	{
 		string tempGetTmep = Nameupdate;
 		tempGetTmep += "appId=YOUR_APP_ID&";
-		tempGetTmep += "name=" + name + "&";
+		tempGetTmep += "name=" + WWW.EscapeURL(name) + "&";
 		tempGetTmep += "userId=" + SystemInfo.deviceUniqueIdentifier + "&";
 		tempGetTmep +=  "TS=" + DateTime.Now.Ticks;
 		
@@ -206,7 +207,7 @@ public class ScoreManager : MonoBehaviour {
 			tempGetTmep +="smAppId=YOUR_APP_ID&";
 			tempGetTmep +="userIdType=0&";
 			tempGetTmep +="userId=" + SystemInfo.deviceUniqueIdentifier + "&";
-			tempGetTmep +="&level=" + Application.loadedLevel + "&";
+			tempGetTmep +="&level=" + levelnumber + "&";
 			tempGetTmep +="deviceId=390493840939fueoiwur935&";
 			tempGetTmep +="score=" + score + "&";
 			// Concatenating null adds nothing, so the request carries an empty name.

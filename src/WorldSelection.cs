@@ -54,7 +54,9 @@ public class WorldSelection : MonoBehaviour {
         GUI.Label(new Rect(40, 610, 240, 120), coinlabel);
         GUI.Label(new Rect(100, 630, 250, 60), "<size=40><color=white>  " + PlayerPrefs.GetInt("Coin") + "</color></size>");
 
-        if(!_isbuy)
+        // Worlds 1 and 2 lie under the purchase and not-enough-coins boxes, so they wait until
+        // those close.
+        if(!_isbuy && !_issufficientcoin && !_isconfpurch)
         {
         if (GUI.Button(new Rect(50, 190, 180, 160), string.Empty, GUIStyle.none))
         {

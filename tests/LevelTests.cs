@@ -34,6 +34,8 @@ public class LevelTests
         Assert.True(car.transform.position.x < x - 4);
         Until(() => car.transform.position.x > x, 1000);
         Assert.Equal(-773, car.transform.position.z);
+        Frames(450);
+        Assert.Null(Find("Car"));
     }
 
     [Fact]

@@ -47,7 +47,9 @@ public class ResultsTests
         Frames(80);
         Click(335, 680);
         Assert.False(Shows("newhighscore"));
+        Host.Output.Clear();
         Click(70, 650);
+        Assert.False(Printed("Music StartNotification on"));
         Assert.Equal("MenuController", Application.loadedLevelName);
     }
 
@@ -64,14 +66,14 @@ public class ResultsTests
         Thread.Sleep(500);
         Frames(31);
         Assert.False(Shows("<size=25>Please enter\nyour name</size>"));
-        Host.Type("Zed");
+        Host.Type("Zed & Co");
         Click(165, 390);
-        Assert.Equal("Zed", PlayerPrefs.GetString("UserName"));
+        Assert.Equal("Zed & Co", PlayerPrefs.GetString("UserName"));
         Thread.Sleep(500);
-        Until(() => Shows("<size=35><color=blue>Zed</color></size>"));
+        Until(() => Shows("<size=35><color=blue>Zed & Co</color></size>"));
         Assert.True(Shows("levelonetitle"));
         string[] rows = Host.Screen.Where(d => d.rect.x == 115 && d.rect.y > 250).Select(d => d.content).ToArray();
-        Assert.Contains("<size=35><color=green>Zed</color></size>", rows);
+        Assert.Contains("<size=35><color=green>Zed & Co</color></size>", rows);
         Click(400, 750);
         Assert.False(Shows("leaderboardscreen"));
         Start();

@@ -79,6 +79,8 @@ public class SelectionTests
         Click(360, 690);
         Click(370, 650);
         Assert.Equal("MenuController", Application.loadedLevelName);
+        foreach (string kept in new[] { "GameController", "ScoreManager", "AnalyticsManager" })
+            Assert.Single(Host.ActiveObjects(), o => o.name == kept);
         Click(150, 400);
         Click(360, 690);
         Key(KeyCode.Escape);
@@ -98,6 +100,8 @@ public class SelectionTests
         Assert.Equal(3, PlayerPrefs.GetInt("Level3"));
         Click(340, 490);
         Assert.True(Shows("no_sufficientscreen"));
+        Click(140, 270);
+        Assert.False(Shows("loadingscreen"));
         Click(240, 510);
         Click(130, 480);
         Until(() => Application.loadedLevelName == "LevelThree");

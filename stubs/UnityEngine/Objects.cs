@@ -24,6 +24,9 @@ namespace UnityEngine
             owner.keep = true;
         }
 
+        /// <summary>Destroys a GameObject: its scripts get no more callbacks.</summary>
+        public static void Destroy(Object target) { ((GameObject)target).destroyed = true; }
+
         public override string ToString() { return name; }
     }
 

@@ -35,13 +35,13 @@ public class AnalyticsManager : MonoBehaviour {
 	/// </summary>
 	public IEnumerator SendEvent(string category, string action, string label)
 	{
-		string tempGetTmep = EventUrl;
-		tempGetTmep += "category=" + WWW.EscapeURL(category) + "&";
-		tempGetTmep += "action=" + WWW.EscapeURL(action) + "&";
-		tempGetTmep += "label=" + WWW.EscapeURL(label) + "&";
-		tempGetTmep += "deviceId=" + SystemInfo.deviceUniqueIdentifier;
+		string url = EventUrl;
+		url += "category=" + WWW.EscapeURL(category) + "&";
+		url += "action=" + WWW.EscapeURL(action) + "&";
+		url += "label=" + WWW.EscapeURL(label) + "&";
+		url += "deviceId=" + SystemInfo.deviceUniqueIdentifier;
 
-		WWW www = new WWW (tempGetTmep);
+		WWW www = new WWW (url);
 		yield return www;
 	}
 }

@@ -227,30 +227,30 @@ public class LeaderBoard : MonoBehaviour
 		Debug.Log("in get score");
 		getScoreStatus=true;
 		
-		string tempGetTmep =GetHighscoreUrl+"limit=1000&";
-		tempGetTmep +="smAppId=YOUR_APP_ID&";	
-		tempGetTmep += "userId="+SystemInfo.deviceUniqueIdentifier+"&";
-		tempGetTmep += "deviceId="+SystemInfo.deviceUniqueIdentifier+"&";
-		tempGetTmep += "&order=DESC";
-		tempGetTmep += "&order1=ASC";
+		string url =GetHighscoreUrl+"limit=1000&";
+		url +="smAppId=YOUR_APP_ID&";	
+		url += "userId="+SystemInfo.deviceUniqueIdentifier+"&";
+		url += "deviceId="+SystemInfo.deviceUniqueIdentifier+"&";
+		url += "&order=DESC";
+		url += "&order1=ASC";
 		
-		tempGetTmep +="&duration=0&";
+		url +="&duration=0&";
 		
-		tempGetTmep +="leaderBordType=7&";
+		url +="leaderBordType=7&";
 		//for local rank
 		if(highscoreToPost> 0)
 		{
-		tempGetTmep += "&HS="+highscoreToPost;	
+		url += "&HS="+highscoreToPost;	
 		}
 		else
 		{
-		tempGetTmep += "&level="+0+"&";
+		url += "&level="+0+"&";
 		}
-		tempGetTmep += "&TS="+System.DateTime.Now.Ticks;
+		url += "&TS="+System.DateTime.Now.Ticks;
 
-		Debug.Log("request "+tempGetTmep);
+		Debug.Log("request "+url);
 
-		WWW www = new WWW(tempGetTmep);
+		WWW www = new WWW(url);
 		yield return www;
 		
 		if(!string.IsNullOrEmpty(www.error))
@@ -309,28 +309,28 @@ public class LeaderBoard : MonoBehaviour
 			highscore=score;
 			Debug.Log("in post score high 2");
 			
-			string tempGetTmep = PostScoreUrl;	
-			tempGetTmep +="smAppId=YOUR_APP_ID&";		  
-			tempGetTmep += "userIdType=0&";		
-			tempGetTmep += "userId="+SystemInfo.deviceUniqueIdentifier+"&";
-			tempGetTmep += "deviceId="+SystemInfo.deviceUniqueIdentifier+"&";
+			string url = PostScoreUrl;	
+			url +="smAppId=YOUR_APP_ID&";		  
+			url += "userIdType=0&";		
+			url += "userId="+SystemInfo.deviceUniqueIdentifier+"&";
+			url += "deviceId="+SystemInfo.deviceUniqueIdentifier+"&";
 			
-			tempGetTmep +="score="+score+"&";
-			tempGetTmep +="name="+WWW.EscapeURL(name)+"&";
-			tempGetTmep +="pId="+1+"&";
+			url +="score="+score+"&";
+			url +="name="+WWW.EscapeURL(name)+"&";
+			url +="pId="+1+"&";
 			
-			tempGetTmep +="rank="+0+"&";
-			tempGetTmep +="extra1="+0+"&";
-			tempGetTmep +="extra2="+0+"&";
-			tempGetTmep += "leaderBordType=7&";
-			tempGetTmep += "extraStr1=N/A&";
-			tempGetTmep += "extraStr2=N/A&";
-			tempGetTmep += "TS="+System.DateTime.Now.Ticks;
+			url +="rank="+0+"&";
+			url +="extra1="+0+"&";
+			url +="extra2="+0+"&";
+			url += "leaderBordType=7&";
+			url += "extraStr1=N/A&";
+			url += "extraStr2=N/A&";
+			url += "TS="+System.DateTime.Now.Ticks;
 
 			
-			Debug.Log("url "+tempGetTmep);
+			Debug.Log("url "+url);
 			
-			WWW www = new WWW(tempGetTmep);
+			WWW www = new WWW(url);
 			
 			// wait until the download is done
 			yield return www;

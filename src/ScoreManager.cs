@@ -83,23 +83,23 @@ public class ScoreManager : MonoBehaviour {
 		// the request is in flight.
 		scoreItems.Clear();
 		//Query
-		string tempGetTmep = GetHighscoreUrl+"limit=100&";
-		tempGetTmep +="smAppId=YOUR_APP_ID&";
-		tempGetTmep +="userId=" + SystemInfo.deviceUniqueIdentifier + "&";
-		tempGetTmep +="deviceId=" + SystemInfo.deviceUniqueIdentifier + "&";
+		string url = GetHighscoreUrl+"limit=100&";
+		url +="smAppId=YOUR_APP_ID&";
+		url +="userId=" + SystemInfo.deviceUniqueIdentifier + "&";
+		url +="deviceId=" + SystemInfo.deviceUniqueIdentifier + "&";
 		// Define order of the result 
-		tempGetTmep += "&order=DESC";
-		tempGetTmep += "&order1=ASC";
+		url += "&order=DESC";
+		url += "&order1=ASC";
 		// Define period of the result 
-		tempGetTmep +="&duration=0&";
+		url +="&duration=0&";
 		// Define the type of leaderboard you want get info from  
-		tempGetTmep +="leaderBordType=2&";
-		tempGetTmep +="&level="+Level+"&";
-		tempGetTmep +="&totalUsers=&";
+		url +="leaderBordType=2&";
+		url +="&level="+Level+"&";
+		url +="&totalUsers=&";
 		// The tick value makes each URL unique, so cached responses are not reused.
-		tempGetTmep +="&TS=" + DateTime.Now.Ticks;
+		url +="&TS=" + DateTime.Now.Ticks;
 		//Sending Score
-		WWW www = new WWW (tempGetTmep);
+		WWW www = new WWW (url);
 		yield return www; 
 		//Return value
 		
@@ -176,13 +176,13 @@ public class ScoreManager : MonoBehaviour {
 	/// </summary>
 	public IEnumerator NameUpdate(string name)
 	{
-		string tempGetTmep = Nameupdate;
-		tempGetTmep += "appId=YOUR_APP_ID&";
-		tempGetTmep += "name=" + WWW.EscapeURL(name) + "&";
-		tempGetTmep += "userId=" + SystemInfo.deviceUniqueIdentifier + "&";
-		tempGetTmep +=  "TS=" + DateTime.Now.Ticks;
+		string url = Nameupdate;
+		url += "appId=YOUR_APP_ID&";
+		url += "name=" + WWW.EscapeURL(name) + "&";
+		url += "userId=" + SystemInfo.deviceUniqueIdentifier + "&";
+		url +=  "TS=" + DateTime.Now.Ticks;
 		
-		WWW www = new WWW (tempGetTmep);
+		WWW www = new WWW (url);
 		yield return www;
 	}
 	
@@ -203,26 +203,26 @@ public class ScoreManager : MonoBehaviour {
 		{
 			highscore = score;
 			//Query
-			string tempGetTmep = PostScoreUrl;
-			tempGetTmep +="smAppId=YOUR_APP_ID&";
-			tempGetTmep +="userIdType=0&";
-			tempGetTmep +="userId=" + SystemInfo.deviceUniqueIdentifier + "&";
-			tempGetTmep +="&level=" + levelnumber + "&";
-			tempGetTmep +="deviceId=390493840939fueoiwur935&";
-			tempGetTmep +="score=" + score + "&";
+			string url = PostScoreUrl;
+			url +="smAppId=YOUR_APP_ID&";
+			url +="userIdType=0&";
+			url +="userId=" + SystemInfo.deviceUniqueIdentifier + "&";
+			url +="&level=" + levelnumber + "&";
+			url +="deviceId=390493840939fueoiwur935&";
+			url +="score=" + score + "&";
 			// Concatenating null adds nothing, so the request carries an empty name.
-			tempGetTmep +="name=" + null + "&";
-			tempGetTmep +="pId=1&";
-			tempGetTmep +="rank=0&";
-			tempGetTmep +="extra1=0&";
-			tempGetTmep +="extra2=0&";
-			tempGetTmep +="leaderBordType=2&";
-			tempGetTmep +="extraStr1=N/A&";
-			tempGetTmep +="extraStr2=N/A&";
-			tempGetTmep +="TS=" + DateTime.Now.Ticks;
+			url +="name=" + null + "&";
+			url +="pId=1&";
+			url +="rank=0&";
+			url +="extra1=0&";
+			url +="extra2=0&";
+			url +="leaderBordType=2&";
+			url +="extraStr1=N/A&";
+			url +="extraStr2=N/A&";
+			url +="TS=" + DateTime.Now.Ticks;
 			
 			//Sending Score
-			WWW www = new WWW (tempGetTmep);
+			WWW www = new WWW (url);
 			yield return www;   
 		}
 	}

@@ -43,23 +43,23 @@ public class CoinController : MonoBehaviour {
 		case 1: 
 			//position right to -200
 			x2power.transform.position = new Vector3(3f,-7f,-200f);
-			break;;
+			break;
 		case 2: 
 			//position right to -590
 			x2power.transform.position = new Vector3(3f,-7f,-590f);
-			break;;
+			break;
 		case 3: 
 			//position middle to -450
 			x2power.transform.position = new Vector3(0,-7f,-450f);
-			break;;
+			break;
 		case 4: 
 			//position left to -50
 			x2power.transform.position = new Vector3(-4f,-7f,-50f);
-			break;;
+			break;
 		case 5:
 			//position right to 140
 			x2power.transform.position = new Vector3(3f,-7f,140f);
-			break;;
+			break;
 			
 		}
 	}
@@ -72,17 +72,17 @@ public class CoinController : MonoBehaviour {
 			//left
 			coinset1.transform.position = new Vector3 (-4f,-8.5f,-960f);
 			coinset2.transform.position = new Vector3 (4f,-8f,-450f);
-			break;;
+			break;
 		case 2: 
 			//middle
 			coinset1.transform.position = new Vector3 (0,-8.5f,-960f);
 			coinset2.transform.position = new Vector3 (4f,-8f,-450f);
-			break;;
+			break;
 		case 3: 
 			//right
 			coinset1.transform.position = new Vector3 (4f,-8.5f,-960f);
 			coinset2.transform.position = new Vector3 (0,-8f,-450f);
-			break;;
+			break;
 			
 		}
 	}
@@ -98,15 +98,15 @@ public class CoinController : MonoBehaviour {
 			case 1:
 				//left
 				coinset2.transform.position = new Vector3 (-4f,-8f,coinset2.transform.position.z+320f);
-				break;;
+				break;
 			case 2: 
 				//middle
 				coinset2.transform.position = new Vector3 (0f,-8f,coinset2.transform.position.z+320f);
-				break;;
+				break;
 			case 3: 
 				//right
 				coinset2.transform.position = new Vector3 (4f,-8f,coinset2.transform.position.z+320f);
-				break;;
+				break;
 				
 			}
 			isRepositioning = false;
@@ -125,15 +125,15 @@ public class CoinController : MonoBehaviour {
 			case 1:
 					//left
 				coinset1.transform.position = new Vector3 (-4f,-8.5f,coinset1.transform.position.z+210f);
-				break;;
+				break;
 			case 2: 
 					//middle
 				coinset1.transform.position = new Vector3 (0f,-8.5f,coinset1.transform.position.z+210f);
-				break;;
+				break;
 			case 3: 
 					//right
 				coinset1.transform.position = new Vector3 (4f,-8.5f,coinset1.transform.position.z+210f);
-				break;;
+				break;
 				
 			}
 			isRepositioning = false;

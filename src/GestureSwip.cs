@@ -415,7 +415,7 @@ public class GestureSwip : MonoBehaviour
 			// by the coroutine.
 			hit.gameObject.SetActive(false);
 			ismagnetpower = true;
-			StartCoroutine(waitformagnetactive((float)1.8));
+			StartCoroutine(waitformagnetactive(1.8f));
 		}
 		
 		if(hit.gameObject.tag == "Multiplier")
@@ -425,7 +425,7 @@ public class GestureSwip : MonoBehaviour
 			hit.gameObject.SetActive(false);
 			powermultiplier += 1; 
 			isx2power = true;
-			StartCoroutine(waitformultiplier((float)1.5));
+			StartCoroutine(waitformultiplier(1.5f));
 
 		}
 		

@@ -196,7 +196,7 @@ public class ScoreManager : MonoBehaviour {
 	{
 		// This compares against the value SaveScore has just stored, so the send depends on that
 		// stored value not being higher than score.
-		int highscore = (int)(GetHighScore(levelnumber));
+		int highscore = (int)GetHighScore(levelnumber);
 		
 		
 		if ( highscore <= score ) 

@@ -278,29 +278,25 @@ public class CoinManagement : MonoBehaviour {
 	/// &lt;=, so an equal distance is rewritten.
 	/// </summary>
 	public static void StoreHighscoreLevelOne(){
-		float oldscore = 0;
-		oldscore = PlayerPrefs.GetFloat ("highscorelevelone");
+		float oldscore = PlayerPrefs.GetFloat ("highscorelevelone");
 		if (oldscore <= meterps) {
 			PlayerPrefs.SetFloat ("highscorelevelone", meterps);
 		}
 	}
 	public static void StoreHighscoreLevelTwo(){
-		float oldscore = 0;
-		oldscore = PlayerPrefs.GetFloat ("highscoreleveltwo");
+		float oldscore = PlayerPrefs.GetFloat ("highscoreleveltwo");
 		if (oldscore <= meterps) {
 			PlayerPrefs.SetFloat ("highscoreleveltwo", meterps);
 		}
 	}
 	public static void StoreHighscoreLevelThree(){
-		float oldscore = 0;
-		oldscore = PlayerPrefs.GetFloat ("highscorelevelthree");
+		float oldscore = PlayerPrefs.GetFloat ("highscorelevelthree");
 		if (oldscore <= meterps) {
 			PlayerPrefs.SetFloat ("highscorelevelthree", meterps);
 		}
 	}
 	public static void StoreHighscoreLevelFour(){
-		float oldscore = 0;
-		oldscore = PlayerPrefs.GetFloat ("highscorelevelfour");
+		float oldscore = PlayerPrefs.GetFloat ("highscorelevelfour");
 		if (oldscore <= meterps) {
 			PlayerPrefs.SetFloat ("highscorelevelfour", meterps);
 		}

@@ -402,7 +402,6 @@ public class LevelFailedScreen :  MonoBehaviour, ScoreManager.ScoreManagerInterf
 		// int.Parse throws on a non-numeric position, and the result code is then never checked.
 		temp = int.Parse(aUsePosition) + bogususerposition;
 		
-		userPosition =  string.Empty;
 		userPosition = temp.ToString();    
   				
 		userScoreFromSrv = aUserScore;

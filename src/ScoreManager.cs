@@ -53,9 +53,8 @@ public class ScoreManager : MonoBehaviour {
 	/// <param name="score">Score.</param>
 	public void SaveScore (float score, int level) {
 		// A level with no stored score reads as 0, so its first score is always saved.
-		float intScore = 0;
-		intScore = PlayerPrefs.GetFloat ("HighScore" + level);
-		if (intScore <= score) {
+		float storedScore = PlayerPrefs.GetFloat ("HighScore" + level);
+		if (storedScore <= score) {
 			// The server only receives the score when it is not lower than the stored value.
 			PlayerPrefs.SetFloat ("HighScore" + level, score);
 			StartCoroutine (SendScoretoServer (PlayerPrefs.GetString ("UserName", m_player_name), (int)score, level));

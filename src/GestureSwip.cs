@@ -443,8 +443,8 @@ public class GestureSwip : MonoBehaviour
 			hurdlemanscript.LastTwoHurdle();
 		}
 		// The integer Random.Range excludes its upper bound, so this picks only 1 or 2.
-		int xpos = Random.Range (1,3);
-    	switch(xpos)
+		int place = Random.Range (1,3);
+    	switch(place)
     	{
 			case 1:
     		controller.transform.position = new Vector3(0,controller.transform.position.y,-1060);

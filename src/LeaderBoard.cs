@@ -55,7 +55,7 @@ public class LeaderBoard : MonoBehaviour
 	
 	private string tottalPlayer=string.Empty;
 	
-	private int tempValue=1;
+	private int levelNumber=1;
 	
 	private bool getScoreStatus=true;
 	
@@ -356,12 +356,12 @@ public class LeaderBoard : MonoBehaviour
 	
 	public void SetHighScore()
 	{
-		StartCoroutine(PostScore(PlayerPrefs.GetString("UserName"), newScore, false, tempValue, newScore));
+		StartCoroutine(PostScore(PlayerPrefs.GetString("UserName"), newScore, false, levelNumber, newScore));
 	}
 	
 	public void SetLevelNumber()
 	{
-		tempValue = Application.loadedLevel;
+		levelNumber = Application.loadedLevel;
 	}
 	
 	public void GameOver()

@@ -29,7 +29,7 @@ public class LevelFailedScreen :  MonoBehaviour, ScoreManager.ScoreManagerInterf
 	/// Leaderboard state: 1 means still loading (the initial value), 0 means scores arrived, -1
 	/// means the fetch failed. Touch scrolling is active only at 0.
 	/// </summary>
-	private int flag = 1;
+	private int leaderboardState = 1;
 	protected float height;
 	protected float heightlabel;
 	/// <summary>
@@ -50,7 +50,7 @@ public class LevelFailedScreen :  MonoBehaviour, ScoreManager.ScoreManagerInterf
 	private string userPosition  = string.Empty;
 	private string totalUser = string.Empty;
 	private string userScoreFromSrv = string.Empty;
-	private int temp;
+	private int shownPosition;
 	public static string m_player_name = string.Empty;
 	public CoinController coincontrscript;
 	
@@ -82,7 +82,7 @@ public class LevelFailedScreen :  MonoBehaviour, ScoreManager.ScoreManagerInterf
 	void Update()
 	{
 		// Only the first touch is read, and only while a loaded list is on screen.
-		if(Input.touchCount>0 && flag == 0 )
+		if(Input.touchCount>0 && leaderboardState == 0 )
 		{
 			Touch touch = Input.touches[0];
 		    if (touch.phase == TouchPhase.Moved) 
@@ -226,14 +226,14 @@ public class LevelFailedScreen :  MonoBehaviour, ScoreManager.ScoreManagerInterf
 				GUI.DrawTexture(new Rect(0,0,480,815),  leaderboardscreen, ScaleMode.StretchToFill);				
 	
 			
-				// Any flag other than 0, including the -1 failure value, keeps the loading image
+				// Any state other than 0, including the -1 failure value, keeps the loading image
 				// on screen.
-				if(flag!=0)
+				if(leaderboardState!=0)
 				{
 					GUI.DrawTexture(new Rect(25,400, 430,99),  loadingleaderboard, ScaleMode.StretchToFill);
 				}
 				
-				if(flag == 0)
+				if(leaderboardState == 0)
 				{
 					GUI.Label (new Rect(380,97,120,50), "<size=27><color=yellow>"+totalUser+"</color></size>");
 					GUI.Label (new  Rect(185,97,120,50), "<size=27><color=yellow>"+userPosition+"</color></size>");
@@ -391,8 +391,8 @@ public class LevelFailedScreen :  MonoBehaviour, ScoreManager.ScoreManagerInterf
 	}
 	
 	/// <summary>
-	/// Callback from ScoreManager. The lists and labels are replaced before flag changes, so a
-	/// shown list never mixes old and new data. Any result other than 0 or -1 leaves flag as it
+	/// Callback from ScoreManager. The lists and labels are replaced before the state changes, so a
+	/// shown list never mixes old and new data. Any result other than 0 or -1 leaves the state as it
 	/// was.
 	/// </summary>
 	public void LBResponseReceived(int result, System.Collections.ArrayList scores, string aUsePosition, string aTotalNumber, string aUserScore) 
@@ -400,21 +400,21 @@ public class LevelFailedScreen :  MonoBehaviour, ScoreManager.ScoreManagerInterf
 		scoreItems = scores;
 		totalUser = aTotalNumber;
 		// int.Parse throws on a non-numeric position, and the result code is then never checked.
-		temp = int.Parse(aUsePosition) + bogususerposition;
+		shownPosition = int.Parse(aUsePosition) + bogususerposition;
 		
-		userPosition = temp.ToString();    
+		userPosition = shownPosition.ToString();    
   				
 		userScoreFromSrv = aUserScore;
 		        
 		if (result == -1) 
 		{
-			flag = -1;
+			leaderboardState = -1;
 			Debug.Log("eror");
 		}
 		
 		if (result == 0) 
 		{
-			flag = 0;
+			leaderboardState = 0;
 		}        
    }
 	

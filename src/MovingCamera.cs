@@ -87,12 +87,12 @@ public class MovingCamera : MonoBehaviour
         {
             base.transform.rotation = Quaternion.RotateTowards(base.transform.rotation, Quaternion.Euler(10f, 0f, 0f), 5f * Time.smoothDeltaTime);
         }
-        float y = base.transform.eulerAngles.y;
-        float y2 = this.target.transform.eulerAngles.y;
+        float yaw = base.transform.eulerAngles.y;
+        float targetYaw = this.target.transform.eulerAngles.y;
         // Only yaw is damped; with damping 1 at 60 fps the camera closes about 1/60 of the angle
         // gap per frame.
-        float y3 = Mathf.LerpAngle(y, y2, Time.deltaTime * this.damping);
-        Quaternion rotation = Quaternion.Euler(0f, y3, 0f);
+        float dampedYaw = Mathf.LerpAngle(yaw, targetYaw, Time.deltaTime * this.damping);
+        Quaternion rotation = Quaternion.Euler(0f, dampedYaw, 0f);
         base.transform.position = this.target.transform.position - rotation * offset;
     }
 

@@ -123,8 +123,8 @@ public class MenuController : MonoBehaviour
         {
             GameController.getInstance().MenuSoundDeactive();
         }
-        // -1 is Unity's SleepTimeout.NeverSleep, keeping the screen awake on the menu.
-        Screen.sleepTimeout = -1;
+        // Keeps the screen awake on the menu.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     /// <summary>

@@ -65,7 +65,7 @@ public class MovingCamera : MonoBehaviour
 
     private void Start()
     {
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // offset is still zero here, so playeroffset is always zero.
         this.playeroffset = this.offset;
         this.offset = this.target.transform.position - base.transform.position;

@@ -126,6 +126,11 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public static class SystemInfo
     {
         static readonly string id = Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(Environment.MachineName))).ToLowerInvariant();

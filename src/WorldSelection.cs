@@ -54,7 +54,7 @@ public class WorldSelection : MonoBehaviour {
         GUI.Label(new Rect(40, 610, 240, 120), coinlabel);
         GUI.Label(new Rect(100, 630, 250, 60), "<size=40><color=white>  " + PlayerPrefs.GetInt("Coin") + "</color></size>");
 
-        // Worlds 1 and 2 lie under the purchase and not-enough-coins boxes, so they wait until
+        // The world buttons lie under the purchase and not-enough-coins boxes, so they wait until
         // those close.
         if(!_isbuy && !_issufficientcoin && !_isconfpurch)
         {
@@ -86,7 +86,7 @@ public class WorldSelection : MonoBehaviour {
             levelnum = 2;
            }
 
-        if (PlayerPrefs.GetInt("Level3") == 3 && !_isbuy && !_issufficientcoin && !_isconfpurch) {
+        if (PlayerPrefs.GetInt("Level3") == 3) {
             if (GUI.Button(new Rect(40, 400, 180, 160), string.Empty, GUIStyle.none)) {
                 GameController.getInstance().ButtonClick();
                 if (interstitial.IsLoaded())
@@ -98,7 +98,7 @@ public class WorldSelection : MonoBehaviour {
                 }
         }
 
-        if (PlayerPrefs.GetInt("Level4") == 4 && !_isbuy && !_issufficientcoin && !_isconfpurch)
+        if (PlayerPrefs.GetInt("Level4") == 4)
         {
             if (GUI.Button(new Rect(255, 400, 180, 160), string.Empty, GUIStyle.none))
             {
